@@ -26,8 +26,8 @@ namespace Tests
                 {
                     dup2(input.SafeFileHandle.DangerousGetHandle().ToInt32(), 0);
                 }
-                InteropDefs.ShowOpenFileDialog();
-                InteropDefs.ShowOpenFileDialog();
+                Assert.Equal("docs/report.txt", InteropDefs.ShowOpenFileDialog());
+                Assert.Null(InteropDefs.ShowOpenFileDialog());
                 ApplicationException error = Assert.Throws<ApplicationException>(() => InteropDefs.ShowOpenFileDialog());
                 Assert.Equal("CommDlg returned error: #12291", error.Message);
             }

@@ -11,7 +11,7 @@ namespace CommonFileDialogWinFormsApp
         [DllImport("comdlg32.dll", CharSet = CharSet.Auto)]
         static extern uint CommDlgExtendedError();
         
-        public static void ShowOpenFileDialog()
+        public static string ShowOpenFileDialog()
         {
             OPENFILENAME ofn = new OPENFILENAME();
             uint errorCode = 0;
@@ -27,6 +27,7 @@ namespace CommonFileDialogWinFormsApp
                     throw new ApplicationException($"CommDlg returned error: #{errorCode}");
                 }
             }
+            return result ? ofn.lpstrFile : null;
         }
 
         /// <summary>
