@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using System.Drawing;
 
@@ -46,10 +47,21 @@ namespace CommandLinkControl
 		[System.ComponentModel.DefaultValue("(Note Text)")]
 		public string NoteText
 		{
-			// Reading Button.Handle creates the native window if it does not exist yet, so the
-			// note lives only in the native control.
+			// Reading Button.Handle creates the native window if it does not exist yet; the field
+			// keeps the note for a window that is created again.
 			get { return InteropDefs.GetNote(this); }
-			set { InteropDefs.SetNote(this, value); }
+			set { noteText = value; InteropDefs.SetNote(this, value); }
+		}
+
+		private string noteText;
+
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			if (noteText != null)
+				InteropDefs.SetNote(this, noteText);
+			if (shieldIconDisplayed)
+				InteropDefs.SetShieldIcon(this, true);
 		}
 
 		private bool shieldIconDisplayed = false;
