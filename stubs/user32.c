@@ -1,7 +1,7 @@
 /*
  * Stand-in for user32.dll, built as libuser32.so for Mono to load in place of the Windows DLL.
  * Only SendMessage is here: it keeps, for each window handle, the command link note and shield
- * state that 001's InteropDefs sends, and draws nothing.
+ * state that CommandLinkControl's InteropDefs sends, and draws nothing.
  */
 #include <stdint.h>
 #include <stdlib.h>
