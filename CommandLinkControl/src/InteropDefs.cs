@@ -64,7 +64,7 @@ namespace CommandLinkControl
 		{
 			// The note is sent straight to the native window, so every call forces handle
 			// creation.
-			IntPtr lResult = SendMessage(new HandleRef(Button, Button.Handle),
+			SendMessage(new HandleRef(Button, Button.Handle),
 				BCM_SETNOTE, IntPtr.Zero, Text);
 		}
 
@@ -84,7 +84,7 @@ namespace CommandLinkControl
 			StringBuilder returnVal = new StringBuilder(sLength);
 
 			//Send a message to the button to get its note text
-			retLength = SendMessage(r,
+			SendMessage(r,
 				BCM_GETNOTE, ref sLength, returnVal);
 
 			// The return value of BCM_GETNOTE is not checked, so the text reflects whatever the
@@ -103,7 +103,7 @@ namespace CommandLinkControl
 			IntPtr wParam = new IntPtr(Show ? 1 : 0);
 
 			//Set the actual value
-			IntPtr lResult = SendMessage(new HandleRef(Button, Button.Handle),
+			SendMessage(new HandleRef(Button, Button.Handle),
 				BCM_SETSHIELD, IntPtr.Zero, wParam);
 		}
 		#endregion
