@@ -100,11 +100,11 @@ namespace CommandLinkControl
 		internal static void SetShieldIcon(Button Button, bool Show)
 		{
 			//Pass true or false to show, i.e. 0 or 1
-			IntPtr wParam = new IntPtr(Show ? 1 : 0);
+			IntPtr lParam = new IntPtr(Show ? 1 : 0);
 
 			//Set the actual value
 			SendMessage(new HandleRef(Button, Button.Handle),
-				BCM_SETSHIELD, IntPtr.Zero, wParam);
+				BCM_SETSHIELD, IntPtr.Zero, lParam);
 		}
 		#endregion
 	}
